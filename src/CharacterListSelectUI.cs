@@ -92,7 +92,7 @@ public class CharacterListSelectUI : MonoBehaviour {
 			selectedId = 0;
 		}
 		if (selectedId >= AppConfig.CharacterCount) {
-			selectedId = AppConfig.CharacterCount;
+			selectedId = AppConfig.CharacterCount - 1;
 		}
 
 		print ("selectedId = " + selectedId);

@@ -16,6 +16,8 @@ public class PlayerAnimatorEventArgs : EventArgs
 	}
 }
 
+public delegate void AnimatorCompleteHandle(object sender, PlayerAnimatorEventArgs e);
+
 /// <summary>
 /// Frame animator for the player. It draws frames from the selected character's Sprites prefab,
 /// using each frame's own lifeTime.

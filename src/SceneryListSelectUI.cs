@@ -117,7 +117,7 @@ public class SceneryListSelectUI : MonoBehaviour
 				// 80.
 				image.rectTransform.sizeDelta = image.sprite.bounds.size * 100f;
 			}
-			m_btnLockScenery.GetComponentInChildren<Text> ().text = unlockNum + "/" + AppConfig.SceneryCount;
+			m_btnLockScenery.GetComponentInChildren<Text> ().text = unlockNum + "/" + lockCount;
 		}
 	}
 

@@ -22,7 +22,7 @@ public class UIManager : MonoBehaviour
 	public GameObject gameOverTips;
 
 	/// <summary>
-	/// The setters persist these as 1 or 0 under kMusic and kSound.
+	/// The setters persist these as 1 or 0 under kMusic and kSound; Awake reads them back.
 	/// </summary>
 	bool m_enableMusic = false;
 	bool m_enableSound = true;
@@ -55,6 +55,8 @@ public class UIManager : MonoBehaviour
 			return;
 		}
 		UIManager.Instance = this;
+		m_enableSound = PlayerPrefs.GetInt (kSound, 1) == 1;
+		m_enableMusic = PlayerPrefs.GetInt (kMusic, 0) == 1;
 
 		HEGameKit.InitGameKitModel (null);
 	}
