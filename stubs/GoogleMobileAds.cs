@@ -1,5 +1,5 @@
-// Stand-in for AdMob (GoogleMobileAds.Api): an interstitial loads at once; Show prints a line,
-// then the ad is closed and AdClosed fires.
+// Stand-in for AdMob (GoogleMobileAds.Api): an interstitial loads at once, so AdFailedToLoad never
+// fires; Show prints a line, then the ad is closed and AdClosed fires.
 using System;
 using UnityEngine;
 
@@ -16,15 +16,17 @@ namespace GoogleMobileAds.Api {
 	}
 
 	public class AdFailedToLoadEventArgs : EventArgs {
-
-		public string Message { get; set; }
 	}
 
 	public class InterstitialAd {
 
 		bool m_isLoaded;
 
-		public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
+		public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad {
+			add { }
+			remove { }
+		}
+
 		public event EventHandler<EventArgs> AdClosed;
 
 		public InterstitialAd(string adUnitId) {
@@ -40,9 +42,6 @@ namespace GoogleMobileAds.Api {
 
 		public void Show() {
 			if (!m_isLoaded) {
-				if (AdFailedToLoad != null) {
-					AdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No ad loaded" });
-				}
 				return;
 			}
 			m_isLoaded = false;

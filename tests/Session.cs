@@ -32,6 +32,7 @@ public sealed class Session : IDisposable {
 	public string Run(params string[] commands) {
 		foreach (string command in commands) {
 			Output = Program.Run(command);
+			Assert.DoesNotContain("Exception", Output);
 		}
 		return Output;
 	}
