@@ -271,14 +271,15 @@ public class JobTests {
 		} finally {
 			HEGspKit.AnswerPaidInTests(false);
 		}
-		game.Run("wait 5");
+		game.Run("wait 6");
 		float gold = GameManager.Instance.Gold;
-		string before = game.Output;
+		string playTime = Array.Find(game.Output.Split('\n'), line => line.Contains("PlayGameTime: Play time 00:00:1"));
+		Assert.NotNull(playTime);
 
 		using (game = game.Restart()) {
 			string menu = game.Run("wait 0.1");
 			Assert.Contains("TextGold: " + gold, menu);
-			Assert.Contains(before.Substring(before.IndexOf("PlayGameTime: "), 31), menu);
+			Assert.Contains(playTime, menu);
 			Assert.Equal(3f, GameManager.Instance.BestScore);
 			Assert.Equal(2, GameManager.Instance.CharacterId);
 			Assert.Contains("TextCharacterCountTips: 3/33", game.Run("click BtnChangeRole"));
