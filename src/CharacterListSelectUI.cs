@@ -24,8 +24,6 @@ public class CharacterListSelectUI : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {	
-		textCharacterCountTips.text = GameManager.Instance.GetUnlockCharacterCount () + "/" + AppConfig.CharacterCount;
-
 		Hashtable btnsHashtable = new Hashtable();
 		btnsHashtable.Add("BtnPlay","Button");
 		btnsHashtable.Add("BtnShare","Button");
@@ -190,6 +188,7 @@ public class CharacterListSelectUI : MonoBehaviour {
 		}
 		noTouchView.SetActive(false);
 		m_gameObject.SetActive(true);
+		textCharacterCountTips.text = GameManager.Instance.GetUnlockCharacterCount () + "/" + AppConfig.CharacterCount;
 		characterListSelectContent.Show();
 
 		HandleCharacterChanged(null, null);

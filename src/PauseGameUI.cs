@@ -61,7 +61,7 @@ public class PauseGameUI : MonoBehaviour
 
 	IEnumerator StartShare ()
 	{
-		yield return new WaitForSeconds (0.5f);
+		yield return new WaitForSecondsRealtime (0.5f);
 		string shareToImage = Application.persistentDataPath + "/Screenshot.png";
 		HEPlatform.Share (HESingleton<Localizatron>.Instance.Translate ("kShareSNSText"), shareToImage, "https://itunes.apple.com/app/idYOUR_APP_STORE_ID?mt=8");
 	}

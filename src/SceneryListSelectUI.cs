@@ -23,9 +23,6 @@ public class SceneryListSelectUI : MonoBehaviour
 	// Use this for initialization
 	void Awake ()
 	{
-		// Set once in Awake; ShowUI does not refresh this count.
-		textSceneryCountTips.text = GameManager.Instance.GetUnlockSceneryCount () + "/" + AppConfig.SceneryCount;
-
 		Hashtable btnHashtable = new Hashtable ();
 		btnHashtable.Add ("BtnPlay", "Button");
 		btnHashtable.Add ("BtnShare", "Button");
@@ -172,6 +169,7 @@ public class SceneryListSelectUI : MonoBehaviour
 			m_gameObject = gameObject;
 		}
 		m_gameObject.SetActive (true);
+		textSceneryCountTips.text = GameManager.Instance.GetUnlockSceneryCount () + "/" + AppConfig.SceneryCount;
 
 		sceneryListSelectContent.Show ();
 

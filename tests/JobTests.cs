@@ -87,7 +87,8 @@ public class JobTests {
 			Assert.Contains("[PauseGameUI]", game.Run("click BtnPause"));
 			Assert.Equal(0f, Time.timeScale);
 			float y = PlayerY();
-			game.Run("wait 1");
+			game.Run("click BtnShare");
+			Assert.Contains("> Share: ", game.Run("wait 0.6"));
 			Assert.Equal(y, PlayerY());
 			Assert.Contains("[InGameUI]", game.Run("click BtnResume"));
 			Assert.Equal(1f, Time.timeScale);
@@ -142,6 +143,7 @@ public class JobTests {
 	[Fact]
 	public void TheAwardBoxTakesGoldAndGivesACharacter() {
 		using (var game = new Session()) {
+			game.Run("click BtnChangeRole", "click BtnBack");
 			game.PlayToResult();
 			game.PlayToResult("click BtnReplay");
 			Assert.DoesNotContain("(BtnAward)", game.Output);
@@ -166,6 +168,8 @@ public class JobTests {
 			Assert.Contains(Localizatron.Instance.Translate("kCharacterName" + characterId), shown);
 			Assert.Contains(GameManager.Instance.Gold >= AppConfig.AwardPrice ? "(BtnBuyAward)" : "(BtnBuyAward, disabled)", shown);
 			Assert.Equal(GameManager.Instance.Gold, gold - AppConfig.AwardPrice);
+			game.Run("click BtnBack", "click BtnHome");
+			Assert.Contains("TextCharacterCountTips: " + (characterId == 1 ? 2 : 3) + "/33", game.Run("click BtnChangeRole"));
 		}
 	}
 

@@ -157,7 +157,7 @@ namespace UnityEngine {
 		static void RunCoroutines() {
 			StopInactiveCoroutines();
 			foreach (Coroutine coroutine in s_coroutines.ToArray()) {
-				if (s_frame >= coroutine.resumeFrame && Time.time >= coroutine.resumeTime - 0.00001f && s_coroutines.Contains(coroutine)) {
+				if (coroutine.Due() && s_coroutines.Contains(coroutine)) {
 					if (!coroutine.Step()) {
 						s_coroutines.Remove(coroutine);
 					}

@@ -66,6 +66,7 @@ namespace UnityEngine {
 		internal IEnumerator routine;
 		internal float resumeTime;
 		internal int resumeFrame;
+		internal bool realtime;
 
 		// Runs to the next yield; returns false once the routine has ended.
 		internal bool Step() {
@@ -73,9 +74,15 @@ namespace UnityEngine {
 				return false;
 			}
 			var wait = routine.Current as WaitForSeconds;
-			resumeTime = Time.time + (wait == null ? 0f : wait.m_seconds);
+			var realtimeWait = routine.Current as WaitForSecondsRealtime;
+			realtime = realtimeWait != null;
+			resumeTime = realtime ? Time.realtimeSinceStartup + realtimeWait.m_seconds : Time.time + (wait == null ? 0f : wait.m_seconds);
 			resumeFrame = Engine.s_frame + 1;
 			return true;
+		}
+
+		internal bool Due() {
+			return Engine.s_frame >= resumeFrame && (realtime ? Time.realtimeSinceStartup : Time.time) >= resumeTime - 0.00001f;
 		}
 	}
 
@@ -84,6 +91,16 @@ namespace UnityEngine {
 		internal float m_seconds;
 
 		public WaitForSeconds(float seconds) {
+			m_seconds = seconds;
+		}
+	}
+
+	// Waits in unscaled time, as Time.realtimeSinceStartup counts it.
+	public class WaitForSecondsRealtime {
+
+		internal float m_seconds;
+
+		public WaitForSecondsRealtime(float seconds) {
 			m_seconds = seconds;
 		}
 	}
