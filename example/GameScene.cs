@@ -30,7 +30,7 @@ public static class GameScene {
 		gameManager.goldSpawn = Make("GoldSpawn", null, 0, -2.95f).AddComponent<GoldSpawn>();
 		gameManager.goldSpawn.gold = GoldPrefab();
 		gameManager.enemySpawn = Make("EnemySpawn", null).AddComponent<EnemySpawn>();
-		gameManager.enemySpawn.enemys = new Transform[] { ObstaclePrefab("SpikeWheel", "Spike", -1.35f, 1.9f, 1.2f), ObstaclePrefab("BombWheel", "Bomb", -0.9f, -2.8f, -0.7f) };
+		gameManager.enemySpawn.enemys = new Transform[] { ObstaclePrefab("SpikeWheel", "Spike", -0.85f, 1.9f, 2.4f), ObstaclePrefab("BombWheel", "Bomb", 0.05f, -2.8f, -1.4f) };
 
 		MusicManager music = Make("MusicManager", null).AddComponent<MusicManager>();
 		music.musicAudioSource = Sound("Music", music);

@@ -51,7 +51,7 @@ public class JobTests {
 			Assert.InRange(lowest, -3.9f, -3.85f);
 			Assert.True(highest > -3.4f, "the player never bounced up: " + highest);
 
-			while (PlayerY() < -3.4f) {
+			while (PlayerY() < -3.6f) {
 				game.Run("wait 0.02");
 			}
 			game.Run("tap");
@@ -69,14 +69,14 @@ public class JobTests {
 			Assert.DoesNotContain("[NewRecordUI]", game.Run("wait 0.9"));
 			string record = game.Run("wait 0.2");
 			Assert.Contains("[NewRecordUI]", record);
-			Assert.Contains("TextScore: 3", record);
-			Assert.Equal(3f, LocalDataManager.Instance.GetBestScore());
+			Assert.Contains("TextScore: 4", record);
+			Assert.Equal(4f, LocalDataManager.Instance.GetBestScore());
 
 			string result = game.PlayToResult("click BtnReplay");
 			Assert.Contains("[GameOverUI]", result);
-			Assert.Contains("TextScore: 2", result);
-			Assert.Contains("TextBestScore: Best: 3", result);
-			Assert.Equal(3f, GameManager.Instance.BestScore);
+			Assert.Contains("TextScore: 1", result);
+			Assert.Contains("TextBestScore: Best: 4", result);
+			Assert.Equal(4f, GameManager.Instance.BestScore);
 		}
 	}
 
@@ -255,9 +255,9 @@ public class JobTests {
 		Assert.True(File.Exists(folder + "/BounceGame/Screenshot.png"));
 		Directory.Delete(folder, true);
 
-		Assert.Contains("TextScore: 3", first);
+		Assert.Contains("TextScore: 4", first);
 		Assert.Contains("> Share: I am bouncing for coins! Can you beat my score? | " + folder + "/BounceGame/Screenshot.png | ", first);
-		Assert.Contains("> Leaderboard:\n>   com.example.bounce.bestscore: 3", first);
+		Assert.Contains("> Leaderboard:\n>   com.example.bounce.bestscore: 4", first);
 		string silent = first.Substring(first.IndexOf("[CharacterListSelectUI]"));
 		Assert.DoesNotContain("> Sound:", silent);
 		Assert.Contains("(ToggleCloseMusic: on)", second);
@@ -284,7 +284,7 @@ public class JobTests {
 			string menu = game.Run("wait 0.1");
 			Assert.Contains("TextGold: " + gold, menu);
 			Assert.Contains(playTime, menu);
-			Assert.Equal(3f, GameManager.Instance.BestScore);
+			Assert.Equal(4f, GameManager.Instance.BestScore);
 			Assert.Equal(2, GameManager.Instance.CharacterId);
 			Assert.Contains("TextCharacterCountTips: 3/33", game.Run("click BtnChangeRole"));
 		}

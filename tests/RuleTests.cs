@@ -20,7 +20,7 @@ public class RuleTests {
 	public void TheInterstitialNeverShowsUnderEightAndAlwaysFromTwenty() {
 		using (var game = new Session()) {
 			string low = game.PlayToResult();
-			Assert.Contains("TextScore: 3", low);
+			Assert.Contains("TextScore: 4", low);
 			Assert.DoesNotContain("Ad: interstitial shown", low);
 
 			game.Run("click BtnReplay");
