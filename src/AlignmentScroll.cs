@@ -30,8 +30,8 @@ public class AlignmentScroll : MonoBehaviour
 
     private void Update()
     {
-        // Drags that begin over UI widgets are not treated as scrolling.
-        if (EventSystem.current.IsPointerOverGameObject()) {
+        // Drags that begin over UI widgets are not treated as scrolling; a touch end always snaps.
+        if (EventSystem.current.IsPointerOverGameObject() && !Input.GetMouseButtonUp(0)) {
             return;
         }
         
@@ -47,7 +47,7 @@ public class AlignmentScroll : MonoBehaviour
         Vector2 localPos = contentTransform.localPosition;
         // The nearest item is found by rounding: with itemSpace 1 and x = -2.6, the result is item
         // 3.
-        float targetX = Mathf.Abs(localPos.x) / m_contentItemWidth;
+        float targetX = Mathf.Max(-localPos.x, 0) / m_contentItemWidth;
         selectedId = (int)(targetX + 0.5f);
 
         // The change event is recorded as sent only when there is a listener, so it is raised
@@ -97,7 +97,7 @@ public class AlignmentScroll : MonoBehaviour
     {
         m_isNeedFixPosition = true;
         Vector2 localPos = contentTransform.localPosition;
-        m_fixPositionX = Mathf.Abs(localPos.x) / m_contentItemWidth;
+        m_fixPositionX = Mathf.Max(-localPos.x, 0) / m_contentItemWidth;
         // Snaps to the nearest item's x: with itemSpace 1 and x = -2.6, the target is -3.
         m_fixPositionX = -(int)(m_fixPositionX + 0.5f) * m_contentItemWidth;        
     }

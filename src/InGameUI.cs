@@ -92,7 +92,7 @@ public class InGameUI : MonoBehaviour {
 	public void ShowUI() {
 		if (!m_gameObject) {
 			m_gameObject = this.gameObject;
-			m_isNeedShowGuide = true;
+			m_isNeedShowGuide = PlayerPrefs.GetInt("IsNeedShowGuide", 1) == 1;
 		}
 		m_gameObject.SetActive(true);
 		textScore.gameObject.SetActive(true);

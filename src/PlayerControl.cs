@@ -162,6 +162,7 @@ public class PlayerControl : MonoBehaviour {
 			// falling-hit pose.
 			if (velocity.y > 0) {
 				velocity.y = 0;
+				m_rigidbody.velocity = velocity;
 			} 
 			else if (velocity.y < -1) {
 				m_playerAnimator.Status = PlayerAnimator.PlayerStatus.HitFall;

@@ -287,6 +287,7 @@ public class JobTests {
 			Assert.Equal(4f, GameManager.Instance.BestScore);
 			Assert.Equal(2, GameManager.Instance.CharacterId);
 			Assert.Contains("TextCharacterCountTips: 3/33", game.Run("click BtnChangeRole"));
+			Assert.DoesNotContain("TextGuideTips", game.Run("click BtnBack", "click BtnStartGame", "wait 1"));
 		}
 	}
 }

@@ -46,8 +46,8 @@ public sealed class Session : IDisposable {
 		return Output;
 	}
 
-	// Starts a game with the command, taps away the guide of the session's first game, and plays
-	// until a hit ends it.
+	// Starts a game with the command, taps away the guide where it shows, and plays until a hit
+	// ends it.
 	public string PlayToResult(string command = "click BtnStartGame") {
 		Run(command, "wait 1");
 		if (Output.Contains("TextGuideTips: The character")) {

@@ -76,6 +76,10 @@ namespace UnityEngine {
 			return System.Math.Abs(f);
 		}
 
+		public static float Max(float a, float b) {
+			return System.Math.Max(a, b);
+		}
+
 		public static float Lerp(float a, float b, float t) {
 			t = System.Math.Clamp(t, 0f, 1f);
 			return a + (b - a) * t;
