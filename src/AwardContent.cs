@@ -64,9 +64,9 @@ public class AwardContent : MonoBehaviour
         // Returns true when the random character was not unlocked yet; it becomes the current
         // character either way.
         int characterId = AppConfig.RandomBuyCharacterId();
-        bool isNewArand = true;
+        bool isNewCharacter = true;
         if (LocalDataManager.Instance.IsCharacterUnlock(characterId)) {
-            isNewArand = false;
+            isNewCharacter = false;
         }
 
         GameManager.Instance.CharacterId = characterId;
@@ -74,7 +74,7 @@ public class AwardContent : MonoBehaviour
 
         //begin to show the player ...
         Invoke("ShowPlayer", 1.0f);
-        return isNewArand;
+        return isNewCharacter;
     }
 
     private void ShowPlayer()

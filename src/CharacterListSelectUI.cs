@@ -144,9 +144,9 @@ public class CharacterListSelectUI : MonoBehaviour {
 			{
 				noTouchView.SetActive(true);
 				m_wantBuyCharacterId = characterListSelectContent.gameObject.GetComponent<AlignmentScroll>().selectedId;
-				string identifier01 = AppConfig.GetCharacterIAPID(m_wantBuyCharacterId);
-				Debug.Log ("identifier01 1111111:" + identifier01);
-				HEGspKit.RequestPayment(identifier01);
+				string identifier = AppConfig.GetCharacterIAPID(m_wantBuyCharacterId);
+				Debug.Log ("identifier01 1111111:" + identifier);
+				HEGspKit.RequestPayment(identifier);
 			}
 			break;
 		case "BtnBack":

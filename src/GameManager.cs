@@ -24,7 +24,7 @@ public class GameManager : MonoBehaviour {
 
 	// hide public
 	[HideInInspector]
-	public Platform platfrom;
+	public Platform platform;
 
 	// private Status
 	private PlayerControl m_playerControl;
@@ -272,11 +272,11 @@ public class GameManager : MonoBehaviour {
 		if(giftCount <= 3){
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("kGetFreeGitCount",giftCount + 1);
 		}
-		LocalDataManager.Instance.SetFreeGitTime(DateTimeUtils.GetTimeStamp(true) + addTime);
+		LocalDataManager.Instance.SetFreeGiftTime(DateTimeUtils.GetTimeStamp(true) + addTime);
 	}
 
 	public float GetLeftFreeGiftTime(){
-		return LocalDataManager.Instance.GetFreeGitTime() - DateTimeUtils.GetTimeStamp(true);
+		return LocalDataManager.Instance.GetFreeGiftTime() - DateTimeUtils.GetTimeStamp(true);
 	}
 
 	#endregion
@@ -346,18 +346,18 @@ public class GameManager : MonoBehaviour {
 	public void CheckUnlockSceneryAndUse(int characterId){
 		for(int i = 0 ; i < AppConfig.SceneryCount ; i++){
 			List<int> unlockIds = AppConfig.SceneryUnlockIds(i);
-			bool isAllUnlook = true; 
-			bool isPanhuCharacter = false;
-			foreach (int _characterId in unlockIds){
-				if(_characterId == characterId){
-					isPanhuCharacter = true;
+			bool isAllUnlocked = true; 
+			bool isCharacterInList = false;
+			foreach (int unlockId in unlockIds){
+				if(unlockId == characterId){
+					isCharacterInList = true;
 				}
-				if(!LocalDataManager.Instance.IsCharacterUnlock(_characterId)){
-					isAllUnlook = false;
+				if(!LocalDataManager.Instance.IsCharacterUnlock(unlockId)){
+					isAllUnlocked = false;
 					break;
 				}
 			}
-			if(isAllUnlook && isPanhuCharacter){
+			if(isAllUnlocked && isCharacterInList){
 				SceneryId = i;
 				break;
 			}

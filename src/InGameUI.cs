@@ -80,7 +80,7 @@ public class InGameUI : MonoBehaviour {
 		}
 	}
 
-	void ShowGuild() {		
+	void ShowGuide() {		
 		m_guideIndex = 1;
 		m_isInGuide = true;
 		textGuideTips.gameObject.SetActive(true);
@@ -100,7 +100,7 @@ public class InGameUI : MonoBehaviour {
 		textGuideTips.gameObject.SetActive(false);
 		bgGuideTips.SetActive(false);
 		if (m_isNeedShowGuide) {
-			Invoke("ShowGuild", 0.3f);
+			Invoke("ShowGuide", 0.3f);
 		}
 	}
 	

@@ -11,7 +11,7 @@ public class LocalDataManager : MonoBehaviour {
 
 	private static int DataVersion = 14; //数据存储key
 	private static string DataVersionKey = "oH3av7Ep"; //数据存储key
-	private static string FreeGitTimeKey = "WZrm6nWM"; //数据存储key
+	private static string FreeGiftTimeKey = "WZrm6nWM"; //数据存储key
 	private static string GoldKey = "XYGh7cAM"; //数据存储key
 	private static string BestScoreKey = "4WCjwQQ5"; //数据存储key
 	private static string SelectedCharacterKey = "jYI4xrJD"; //数据存储key
@@ -44,7 +44,7 @@ public class LocalDataManager : MonoBehaviour {
 				ObscuredPrefs.SetBool(string.Format ("{0:D3}", i),false);
 			}
 			ObscuredPrefs.SetBool(DataVersionKey + DataVersion,true);
-			SetFreeGitTime(DateTimeUtils.GetTimeStamp(true));
+			SetFreeGiftTime(DateTimeUtils.GetTimeStamp(true));
 			SetGoldCount(0);
 			SetBestScore(0);
 			// A fresh save has characters 0 and 1 and scenery 0 unlocked, with character 1 and
@@ -72,12 +72,12 @@ public class LocalDataManager : MonoBehaviour {
 	#region FreeGift
 	
 	//获取免费领取时间
-	public long GetFreeGitTime(){
-		return CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong(FreeGitTimeKey,0);
+	public long GetFreeGiftTime(){
+		return CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong(FreeGiftTimeKey,0);
 	}
 	
-	public void SetFreeGitTime(long time){
-		ObscuredPrefs.SetLong(FreeGitTimeKey,time);
+	public void SetFreeGiftTime(long time){
+		ObscuredPrefs.SetLong(FreeGiftTimeKey,time);
 		m_saveDataTime = SaveDataTime;
 	}
 	

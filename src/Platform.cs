@@ -26,7 +26,7 @@ public class Platform : MonoBehaviour {
 		m_spriteRenderer = GetComponent<SpriteRenderer>();
 		
 		// Registers itself so GameManager can trigger the animation.
-		GameManager.Instance.platfrom = this;
+		GameManager.Instance.platform = this;
 	}
 	
 

@@ -73,9 +73,9 @@ public class PlayerControl : MonoBehaviour {
 	{
 		float showTime = 0.1f;
 		// The cycle is 0.3 s long: hidden for the first 0.1 s, shown for the next 0.2 s.
-		bool isVisable = Mathf.Repeat(Time.realtimeSinceStartup, 3 * showTime) > showTime;
+		bool isVisible = Mathf.Repeat(Time.realtimeSinceStartup, 3 * showTime) > showTime;
 		Color alpha = GetComponent<Renderer>().material.color;
-		alpha.a = isVisable ? 1f : 0.3f;
+		alpha.a = isVisible ? 1f : 0.3f;
 		GetComponent<Renderer>().material.color = alpha;
 	}
 	
@@ -227,7 +227,7 @@ public class PlayerControl : MonoBehaviour {
 		if (!m_isStayDown) {
 			m_isStayDown = true;
 			m_playerAnimator.Status = PlayerAnimator.PlayerStatus.StandUp;
-			GameManager.Instance.platfrom.startOnceAnim();
+			GameManager.Instance.platform.startOnceAnim();
 		}				
 
 	}
@@ -283,11 +283,11 @@ public class PlayerControl : MonoBehaviour {
 		}
 		
 		m_isInQuickDrop = true;
-		var velocity2 = m_rigidbody.velocity;
+		var velocity = m_rigidbody.velocity;
 		// Vertical speed is set to -5 before the force, so the drop starts at once even while
 		// rising.
-		velocity2.y = -5;
-		m_rigidbody.velocity = velocity2;
+		velocity.y = -5;
+		m_rigidbody.velocity = velocity;
 		m_rigidbody.AddForce(-dropForce * Vector2.up);
 		m_playerAnimator.Status = PlayerAnimator.PlayerStatus.QuickFall;
 		
