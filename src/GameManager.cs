@@ -300,9 +300,9 @@ public class GameManager : MonoBehaviour {
 	public void SetRandomCharacterId(){
 		// Random.Range excludes the upper bound, so ids are 1 to 32. This repeats until it draws
 		// an unlocked id.
-		int characterId = Random.Range(1,33);
+		int characterId = Random.Range(1,AppConfig.CharacterCount);
 		do{
-			characterId = Random.Range(1,33);
+			characterId = Random.Range(1,AppConfig.CharacterCount);
 		}while(!LocalDataManager.Instance.IsCharacterUnlock(characterId));
 
 		CharacterId = characterId;

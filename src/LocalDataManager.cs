@@ -38,7 +38,7 @@ public class LocalDataManager : MonoBehaviour {
 		if(!isDataInit){
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.DeleteAll();
 			//所有角色都是锁住的
-			for(int i = 0 ; i < 33 ; i++){
+			for(int i = 0 ; i < AppConfig.CharacterCount ; i++){
 				// Character keys are the id in three digits, for example 7 becomes "007". Scenery
 				// keys add a "Scenery" prefix.
 				ObscuredPrefs.SetBool(string.Format ("{0:D3}", i),false);
