@@ -166,7 +166,7 @@ public class CharacterListSelectUI : MonoBehaviour {
 			}
 			break;
 		default:
-			Debug.Log(("undefine name:" + sender.name));
+			Debug.Log("undefine name:" + sender.name);
 			break;
 		}
 	}

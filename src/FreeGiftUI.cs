@@ -56,7 +56,7 @@ public class FreeGiftUI : MonoBehaviour {
 			}
 			break;
 		default:
-			Debug.Log(("undefine name:" + sender.name));
+			Debug.Log("undefine name:" + sender.name);
 			break;
 		}
 	}

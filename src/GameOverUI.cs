@@ -136,7 +136,7 @@ public class GameOverUI : MonoBehaviour {
 			}
 			break;
 		default:
-			Debug.Log(("undefine name:" + sender.name));
+			Debug.Log("undefine name:" + sender.name);
 			break;
 		}
 	}

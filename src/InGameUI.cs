@@ -53,7 +53,7 @@ public class InGameUI : MonoBehaviour {
 			GameManager.Instance.PauseGame();
 			break;
 		default:
-			Debug.Log(("undefine name:" + sender.name));
+			Debug.Log("undefine name:" + sender.name);
 			break;
 		}
 	}

@@ -45,7 +45,7 @@ public class MainMenuUI : MonoBehaviour {
 			UIManager.Instance.EnableSound = !isOn;
 			break;
 		default:
-			Debug.Log(("undefine name:" + sender.name));
+			Debug.Log("undefine name:" + sender.name);
 			break;
 		}
 	}
@@ -81,7 +81,7 @@ public class MainMenuUI : MonoBehaviour {
 			}
 			break;
 		default:
-			Debug.Log(("undefine name:" + sender.name));
+			Debug.Log("undefine name:" + sender.name);
 			break;
 		}
 	}
