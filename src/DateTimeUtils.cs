@@ -11,7 +11,8 @@ public class DateTimeUtils {
 	}
 
 	/// <summary>
-	/// "HH:MM:SS", as PlayGameTime shows the play time; for example 3725 gives "01:02:05".
+	/// "HH:MM:SS"; for example 3725 gives "01:02:05". Hours are not wrapped, so 360000 gives
+	/// "100:00:00".
 	/// </summary>
 	public static string GetSecondString(int second) {
 		return string.Format("{0:D2}:{1:D2}:{2:D2}", second / 3600, second % 3600 / 60, second % 60);

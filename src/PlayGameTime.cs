@@ -21,7 +21,7 @@ public class PlayGameTime : MonoBehaviour
         GetComponent<LocalizatronText>().ReplaceKeyInString("time", string.Empty);
 		// The localized text, with the "time" placeholder removed, becomes the fixed prefix.
 		m_title = m_TextGameTime.text;
-		m_TextGameTime.text = m_title + GetSecondString ((int)m_GameTime);
+		m_TextGameTime.text = m_title + DateTimeUtils.GetSecondString ((int)m_GameTime);
 
 		InvokeRepeating ("UpdateGameTime", 1f, 1f);
 	}
@@ -45,15 +45,6 @@ public class PlayGameTime : MonoBehaviour
 	void UpdateGameTime ()
 	{
 		m_GameTime++;
-		m_TextGameTime.text = m_title + GetSecondString ((int)m_GameTime);
-	}
-
-	string GetSecondString (int second)
-	{
-		// For example, 3725 gives "01:02:05". Hours are not wrapped, so 360000 gives "100:00:00".
-		int hour = second / 3600;
-		int minute = (second % 3600) / 60;
-		int remainder = second % 60;
-		return string.Format ("{0:D2}", hour) + ":" + string.Format ("{0:D2}", minute) + ":" + string.Format ("{0:D2}", remainder);
+		m_TextGameTime.text = m_title + DateTimeUtils.GetSecondString ((int)m_GameTime);
 	}
 }
